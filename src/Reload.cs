@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
