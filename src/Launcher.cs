@@ -150,7 +150,9 @@ public class Launcher : MonoBehaviour
 	{
 		if (isLoaded) {
 
-
+			// Cleared as the shot starts, so a second tap during the explosion delay does not fire
+			// the same grenade again.
+			isLoaded = false;
 
 			Animation anim = null;
 
@@ -186,10 +188,6 @@ public class Launcher : MonoBehaviour
 				particleSystemExplode [i].Play ();
 			} 
 
-			// isLoaded is cleared only after the explosion delay, so a tap during that window
-			// starts a second Fire on a clone that is already destroyed.
-			isLoaded = false;
-		
 			// This waits the animation's current playback time multiplied by sliderValue, and only
 			// then enables reloading.
 			yield return new WaitForSeconds (anim ["LauncherFire"].time * prebacaj.sliderValue ());

@@ -14,9 +14,8 @@ public class MainActivity : MonoBehaviour {
 	void Start () { 
 		// Encodes the current local time as a yyyyMMddHH integer, which fits in an int.
 		date = int.Parse (System.DateTime.Now.ToString("yyyyMMddHH"));
-		// Adding hours to a yyyyMMddHH number is not calendar arithmetic: an overflow past hour 23
-		// produces a value that is not a valid time.
-		expDate = PlayerPrefs.GetInt ("vrmeme", 0) + hours;
+		// The hours are added as calendar time; the result keeps the yyyyMMddHH form.
+		expDate = int.Parse (DateTime.ParseExact (PlayerPrefs.GetInt ("vrmeme", date).ToString (), "yyyyMMddHH", null).AddHours (hours).ToString ("yyyyMMddHH"));
 
 		// The first run stores the current stamp; on later runs, once expDate is reached, "showed"
 		// is created as 0 if it is not already set.

@@ -74,8 +74,7 @@ public class Reload : MonoBehaviour
 		if (!isOptions)
 			for (int i = 0; i < Input.touches.Length; i++)
 			{
-				// Always reads the first touch, so each pass of this loop tests the same touch.
-				var t = Input.touches[0];
+				var t = Input.touches[i];
 
 				Ray ray = Camera.main.ScreenPointToRay(t.position);
 				RaycastHit hit = new RaycastHit();

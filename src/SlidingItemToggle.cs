@@ -47,9 +47,7 @@ public class SlidingItemToggle : MonoBehaviour {
 
 		for (int i = 0; i < Input.touches.Length; i++) {
 
-			// Every iteration reads touch 0, so only the first finger is ever tested, once per
-			// touch in progress.
-			Touch touch = Input.touches [0];
+			Touch touch = Input.touches [i];
 			Ray ray = Camera.main.ScreenPointToRay (touch.position);
 			RaycastHit hit = new RaycastHit ();
 
