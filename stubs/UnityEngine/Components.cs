@@ -27,7 +27,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay (Vector3 position)
 		{
 			Vector3 c = transform.position;
-			return new Ray (new Vector3 (c.x + (position.x - Screen.width / 2f) / PixelsPerUnit, c.y + (position.y - Screen.height / 2f) / PixelsPerUnit, c.z), new Vector3 (0, 0, 1));
+			return new Ray { origin = new Vector3 (c.x + (position.x - Screen.width / 2f) / PixelsPerUnit, c.y + (position.y - Screen.height / 2f) / PixelsPerUnit, c.z) };
 		}
 
 		public Vector3 WorldToScreenPoint (Vector3 position)
@@ -37,16 +37,12 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>
+	/// Every ray here is cast along +z from its origin.
+	/// </summary>
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray (Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction;
-		}
 	}
 
 	public struct RaycastHit
@@ -67,7 +63,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		/// <summary>
-		/// The nearest active box under a ray cast along +z, within maxDistance.
+		/// The nearest active box under the ray, within maxDistance.
 		/// </summary>
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
