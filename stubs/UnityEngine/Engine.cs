@@ -200,7 +200,6 @@ namespace UnityEngine
 				foreach (GameObject below in EngineHost.All ().Where (x => x.transform.Above (g.transform)))
 					below.gone = true;
 				g.transform.parent = null;
-				EngineHost.roots.Remove (g);
 			}
 		}
 	}
