@@ -4,7 +4,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// The rules the jobs rest on: when a shot or a rack is refused,.
+/// The rules the jobs rest on: when a shot or a rack is refused.
 /// </summary>
 public class RuleTests
 {
