@@ -168,6 +168,9 @@ public static class Commands
 			s += ", playing " + playing.name;
 		if (animator != null && animator.playing != null)
 			s += ", playing " + animator.playing;
+		if (animator != null)
+			foreach (var i in animator.integers)
+				s += ", " + i.Key + " " + i.Value;
 		Console.WriteLine (s);
 	}
 }

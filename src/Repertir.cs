@@ -61,7 +61,7 @@ public class Repertir : MonoBehaviour
 						StartCoroutine (PullAndRelease (false));
 					} else {
 						// Follows the finger towards -x, the rear.
-						SetPull (System.Math.Clamp (touchStartX - ray.origin.x, 0, horizontalLimit));
+						SetPull (Mathf.Clamp (touchStartX - ray.origin.x, 0, horizontalLimit));
 					}
 				}
 			}

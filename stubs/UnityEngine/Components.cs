@@ -178,7 +178,7 @@ namespace UnityEngine
 	/// </summary>
 	public class Animator : Behaviour
 	{
-		Dictionary<string, int> integers = new Dictionary<string, int> ();
+		public Dictionary<string, int> integers { get; } = new Dictionary<string, int> ();
 
 		public string playing { get; private set; }
 

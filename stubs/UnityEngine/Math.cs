@@ -101,6 +101,11 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public static float Clamp (float value, float min, float max)
+		{
+			return Math.Clamp (value, min, max);
+		}
+
 		public static float Lerp (float a, float b, float t)
 		{
 			return a + (b - a) * Math.Clamp (t, 0, 1);
