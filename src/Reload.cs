@@ -154,6 +154,7 @@ public class Reload : MonoBehaviour
 		{
 			// Rotates by animationValue degrees on Z, holds 0.4 seconds, then returns to zero
 			// rotation.
+			rotateFrom = Quaternion.Euler(0, 0, 0);
 			rotateTo = Quaternion.Euler(0, 0, -setttings.animationValue);
 
 			StartCoroutine(Rotate(setttings.MainObject.transform, rotateFrom, rotateTo, 0.1f));

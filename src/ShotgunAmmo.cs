@@ -46,6 +46,7 @@ public class ShotgunAmmo : MonoBehaviour
 	public virtual void FixedUpdate ()
 	{
 		int i = 0;
+		if (!isOptions)
 			while (i < Input.touches.Length) {
 				Touch myTouch = Input.touches[i];
 					Ray ballRay = cameraOptions.ScreenPointToRay(myTouch.position);

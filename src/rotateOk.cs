@@ -9,6 +9,7 @@ using System.Collections;
 public class rotateOk : MonoBehaviour {
 		private bool isTouching = false;
 		private bool lockedTouch = false;
+		private int touchId;
 		private Transform from;
 		private Transform to;
 		public bool	isRotateType = true;
@@ -45,6 +46,7 @@ public class rotateOk : MonoBehaviour {
 						// units, starts a press.
 						if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject.gameObject == this.gameObject)) {
 							isTouching = true;
+							touchId = myTouch.fingerId;
 							// lockedTouch is cleared only when an animation finishes, so a new
 							// press does not start a second rotation over a running one.
 							if(lockedTouch == false){
@@ -61,11 +63,11 @@ public class rotateOk : MonoBehaviour {
 							}
 						}
 					}
-					// Ended and Cancelled both release, so a touch lost by the system does not
-					// leave the part held down.
+					// Ended and Cancelled of the touch that began the press both release, so a touch
+					// lost by the system does not leave the part held down.
 					if(myTouch.phase == TouchPhase.Ended)
 					{
-						if(isTouching == gm)
+						if(isTouching == gm && myTouch.fingerId == touchId)
 						{
 						FinishHim();
 						isTouching = false;
@@ -73,7 +75,7 @@ public class rotateOk : MonoBehaviour {
 					}
 					if(myTouch.phase == TouchPhase.Canceled)
 					{
-						if(isTouching == gm)
+						if(isTouching == gm && myTouch.fingerId == touchId)
 						{
 						FinishHim();
 						isTouching = false;
