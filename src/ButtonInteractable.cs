@@ -29,8 +29,7 @@ public class ButtonInteractable : MonoBehaviour
 
 	public void SetButtonsInteractable ()
 	{
-		bool st = true;
-		if (@bool == st) {
+		if (@bool) {
 			for (int i = 0; i < buttons.Length; i++) {
 				buttons [i].interactable = true;
 			}

@@ -154,12 +154,9 @@ public class Launcher : MonoBehaviour
 			// the same grenade again.
 			isLoaded = false;
 
-			Animation anim = null;
-
-
 			Sound.Play ();
 		
-			anim = Camera.main.GetComponent<Animation> ();
+			Animation anim = Camera.main.GetComponent<Animation> ();
 		
 			anim ["LauncherFire"].speed = 1 / prebacaj.sliderValue ();
 		
@@ -207,14 +204,13 @@ public class Launcher : MonoBehaviour
 	/// clone is destroyed first so only one exists.
 	/// </summary>
 	public virtual IEnumerator TestAnimClone ()
-	{	bool st = true;
-		if (delay == st) 
+	{
+		if (delay) 
 		if (isLoaded == false) {
 				if (clone != null)
 			Destroy (clone.gameObject);
 
 			delay = false;
-			Animation anim = null;
 
 			// The ammo collider stays off until Fire finishes, which blocks reloading in the
 			// meantime.
@@ -222,7 +218,7 @@ public class Launcher : MonoBehaviour
 
 			clone = Instantiate (shellPrefab, point.position, point.rotation)as Transform;
 
-			anim = clone.GetComponent<Animation> ();
+			Animation anim = clone.GetComponent<Animation> ();
 
 			anim.Play ("launcherAmmoIn");
 

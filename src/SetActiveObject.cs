@@ -11,10 +11,8 @@ public class SetActiveObject : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		int broj = default(int);
 		// 0 is the default when nothing is saved, and it matches no case, so nothing changes.
-		broj = PlayerPrefs.GetInt(ImeObjekta,0);
-		switch (broj) 
+		switch (PlayerPrefs.GetInt(ImeObjekta,0)) 
 		{
 			// Values 1 to 3 show exactly one of the first three targets; GmTarget needs at least
 			// three entries.

@@ -75,11 +75,10 @@ public class ShotgunAmmo : MonoBehaviour
 		Prebacaj.isFired = true;
 		}
 		delay = false;
-		Animation anim = null;
 		Prebacaj.countt++;
 		text.text = "x " + Prebacaj.countt;
 		Transform clone = (Transform)Instantiate(shellPrefab, point.position, point.rotation);
-		anim = ((Animation)clone.GetComponent (typeof(Animation)));
+		Animation anim = clone.GetComponent<Animation> ();
 		// The clip name is the gun name from Prebacaj plus " ammo", so each gun's shell needs a
 		// matching clip.
 		anim.Play(prebacaj.ImePuske + " ammo");

@@ -72,13 +72,11 @@ public class WeaponItemMover : MonoBehaviour
         prebacaj = GameObject.FindGameObjectWithTag("ok").GetComponent<Prebacaj>();
         rotateFrom = Quaternion.Euler(new Vector3(0, 0, 0));
         rotateTo = Quaternion.Euler(new Vector3(0, 0, 90));
-        var x1 = default(int);
         // A missing key reads as 0, which matches no case, so nothing is restored on first run.
-        x1 = PlayerPrefs.GetInt(ImePuske);
         // Odd codes mean an item was left on and get replayed; even codes and 112 or 132 mean off
         // and are ignored. Only the last toggle is stored, because every item writes the same
         // ImePuske key.
-        switch (x1)
+        switch (PlayerPrefs.GetInt(ImePuske))
         {
             case 1:
                 ObjectOne();
@@ -104,11 +102,9 @@ public class WeaponItemMover : MonoBehaviour
                 IronRotate();
                 break;
         }
-        var x = default(int);
         // The special item is stored under its own key, 357 meaning on and 77 meaning off, so it
         // can be restored alongside a main item.
-        x = PlayerPrefs.GetInt(special);
-        if (x == 357)
+        if (PlayerPrefs.GetInt(special) == 357)
             SpecalCase();
 
     }

@@ -32,7 +32,6 @@ public class rotateOk : MonoBehaviour {
 		
 		public virtual void Update () {
 
-			bool gm = true;	
 			if(!isOptions)
 			{
 			int i = 0;
@@ -67,7 +66,7 @@ public class rotateOk : MonoBehaviour {
 					// lost by the system does not leave the part held down.
 					if(myTouch.phase == TouchPhase.Ended)
 					{
-						if(isTouching == gm && myTouch.fingerId == touchId)
+						if(isTouching && myTouch.fingerId == touchId)
 						{
 						FinishHim();
 						isTouching = false;
@@ -75,7 +74,7 @@ public class rotateOk : MonoBehaviour {
 					}
 					if(myTouch.phase == TouchPhase.Canceled)
 					{
-						if(isTouching == gm && myTouch.fingerId == touchId)
+						if(isTouching && myTouch.fingerId == touchId)
 						{
 						FinishHim();
 						isTouching = false;
