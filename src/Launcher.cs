@@ -216,7 +216,7 @@ public class Launcher : MonoBehaviour
 			// meantime.
 			AmmunitionColider.SetActive (false);
 
-			clone = Instantiate (shellPrefab, point.position, point.rotation)as Transform;
+			clone = Instantiate (shellPrefab, point.position, point.rotation);
 
 			Animation anim = clone.GetComponent<Animation> ();
 

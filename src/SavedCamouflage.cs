@@ -18,7 +18,7 @@ public class SavedCamouflage : MonoBehaviour
 	public virtual void Start ()
 	{
 		for (int i = 0; i < ImePuske.Length; i++)
-		ImePuske[i] = base.gameObject.name + i.ToString ();
+		ImePuske[i] = gameObject.name + i.ToString ();
 		
 	if(PlayerPrefs.HasKey(ImePuske[brojPuske]))
 	{

@@ -36,7 +36,7 @@ public class ShotgunAmmo : MonoBehaviour
 		delay = true;
 		isOptions = false;
 		sound = GameObject.Find("sounds/ammo in").GetComponent<AudioSource>();
-		animationAmmo = ((Animation)GetComponent (typeof(Animation)));
+		animationAmmo = GetComponent<Animation> ();
 		prebacaj = GameObject.FindGameObjectWithTag("ok").GetComponent<Prebacaj>();
 		text = GameObject.Find ("Canvas/status/Text").GetComponent<Text>();
 		rep = GameObject.FindGameObjectWithTag ("rep");
@@ -51,7 +51,7 @@ public class ShotgunAmmo : MonoBehaviour
 				Touch myTouch = Input.touches[i];
 					Ray ballRay = cameraOptions.ScreenPointToRay(myTouch.position);
 					RaycastHit Hit = new RaycastHit();
-					if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject.gameObject == this.gameObject)) {
+					if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject == this.gameObject)) {
 						// Loading is allowed only while the rep object sits at x exactly 0.
 						if(rep.transform.position.x == 0.0f){
 						StartCoroutine(TestAnimClone());
@@ -77,7 +77,7 @@ public class ShotgunAmmo : MonoBehaviour
 		delay = false;
 		Prebacaj.countt++;
 		text.text = "x " + Prebacaj.countt;
-		Transform clone = (Transform)Instantiate(shellPrefab, point.position, point.rotation);
+		Transform clone = Instantiate(shellPrefab, point.position, point.rotation);
 		Animation anim = clone.GetComponent<Animation> ();
 		// The clip name is the gun name from Prebacaj plus " ammo", so each gun's shell needs a
 		// matching clip.

@@ -36,7 +36,7 @@ public class SmithPlayAnim : MonoBehaviour
 					RaycastHit Hit = new RaycastHit();
 					// Reacts only on the frame a touch begins on this collider, and not while
 					// Prebacaj.isOptions is set.
-					if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject.gameObject == this.gameObject)) {
+					if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject == this.gameObject)) {
 						if(myTouch.phase == TouchPhase.Began)
 						{
 							if(Prebacaj.isOptions == false)

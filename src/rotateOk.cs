@@ -43,7 +43,7 @@ public class rotateOk : MonoBehaviour {
 					{
 						// Only a touch that begins on this object's own collider, within 1000
 						// units, starts a press.
-						if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject.gameObject == this.gameObject)) {
+						if (Physics.Raycast(ballRay,out Hit,1000) && (Hit.collider.gameObject == this.gameObject)) {
 							isTouching = true;
 							touchId = myTouch.fingerId;
 							// lockedTouch is cleared only when an animation finishes, so a new

@@ -312,11 +312,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T> ();
 		}
 
-		public Component GetComponent (System.Type type)
-		{
-			return gameObject.GetComponent (type);
-		}
-
 		internal virtual Component Clone ()
 		{
 			return (Component)MemberwiseClone ();
