@@ -11,7 +11,7 @@ public class CustomizePopUp : MonoBehaviour
 	Repertir repertir;
 	Prebacaj prebacaj;
 	Reload reload;
-	rotateOk roatateok;
+	rotateOk rotateok;
 
 	public GameObject[] gms;
 
@@ -29,7 +29,7 @@ public class CustomizePopUp : MonoBehaviour
 			}
 			repertir = GameObject.FindGameObjectWithTag ("rep").GetComponent<Repertir> ();
 		}
-		roatateok = GameObject.FindGameObjectWithTag ("ok").GetComponent<rotateOk> ();
+		rotateok = GameObject.FindGameObjectWithTag ("ok").GetComponent<rotateOk> ();
 	}
 
 
@@ -55,7 +55,7 @@ public class CustomizePopUp : MonoBehaviour
 				}
 				repertir.DisableTouch (true);
 			}
-			roatateok.DisableTouch (true);
+			rotateok.DisableTouch (true);
 
 			for (int i = 0; i < gms.Length; i++) {
 				gms [i].SetActive (false);
@@ -78,7 +78,7 @@ public class CustomizePopUp : MonoBehaviour
 				}
 				repertir.DisableTouch (false);
 			}
-			roatateok.DisableTouch (false);
+			rotateok.DisableTouch (false);
 
 			for (int i = 0; i < gms.Length; i++) {
 				gms [i].SetActive (true);

@@ -8,11 +8,11 @@ public class MenuScript : MonoBehaviour
     private Camera mainCamera;
     private Animation anim;
     private Prebacaj prebacaj;
-    private Reload relaod;
+    private Reload reload;
     private Repertir repertir;
     private Button buttonBuild;
     private FireRate firerate;
-    private rotateOk roatateok;
+    private rotateOk rotateok;
 
     public GameObject[] MenuObjects;
 
@@ -30,10 +30,10 @@ public class MenuScript : MonoBehaviour
         if (!prebacaj.revolver.isRevolver)
         {
             if (!prebacaj.isShotgun)
-                relaod = GameObject.FindGameObjectWithTag("magazin").GetComponent<Reload>();
+                reload = GameObject.FindGameObjectWithTag("magazin").GetComponent<Reload>();
             repertir = GameObject.FindGameObjectWithTag("rep").GetComponent<Repertir>();
         }
-        roatateok = GameObject.FindGameObjectWithTag("ok").GetComponent<rotateOk>();
+        rotateok = GameObject.FindGameObjectWithTag("ok").GetComponent<rotateOk>();
     }
 
     /// <summary>
@@ -47,10 +47,10 @@ public class MenuScript : MonoBehaviour
         if (!prebacaj.revolver.isRevolver)
         {
             if (!prebacaj.isShotgun)
-                relaod.DisableTouch(true);
+                reload.DisableTouch(true);
             repertir.DisableTouch(true);
         }
-        roatateok.DisableTouch(true);
+        rotateok.DisableTouch(true);
     }
 
     /// <summary>
@@ -64,10 +64,10 @@ public class MenuScript : MonoBehaviour
         if (!prebacaj.revolver.isRevolver)
         {
             if (!prebacaj.isShotgun)
-                relaod.DisableTouch(false);
+                reload.DisableTouch(false);
             repertir.DisableTouch(false);
         }
-        roatateok.DisableTouch(false);
+        rotateok.DisableTouch(false);
     }
 
     /// <summary>

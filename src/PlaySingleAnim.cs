@@ -7,7 +7,7 @@ public class PlaySingleAnim : MonoBehaviour {
  Animation anim;
  private bool isOn;	
  public String ImeAnimacije;
- private float animLenght = 0;
+ private float animLength = 0;
  bool delay = true;
 
 	public PlaySingleAnim (){
@@ -16,7 +16,7 @@ public class PlaySingleAnim : MonoBehaviour {
 	public virtual void Start (){
       anim = GetComponent<Animation>();
       // Requires an Animation on this object that holds a state named ImeAnimacije.
-      animLenght = anim[ImeAnimacije].clip.length;
+      animLength = anim[ImeAnimacije].clip.length;
 	}
 
 	public virtual void Update (){
@@ -53,7 +53,7 @@ public class PlaySingleAnim : MonoBehaviour {
        isOn=false;
        delay = false;
        // Plays backward from the end to get the reverse motion without a second clip.
-       anim[ImeAnimacije].time = animLenght;
+       anim[ImeAnimacije].time = animLength;
        anim[ImeAnimacije].speed = -1;
        anim.Play(ImeAnimacije);
        StartCoroutine(myWait());
@@ -65,7 +65,7 @@ public class PlaySingleAnim : MonoBehaviour {
 	/// Taps are reopened only after one full clip length.
 	/// </summary>
 	public virtual IEnumerator myWait (){
-       yield return new WaitForSeconds(animLenght);
+       yield return new WaitForSeconds(animLength);
        delay = true;
 	}
 	

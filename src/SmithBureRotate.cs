@@ -10,14 +10,14 @@ public class SmithBureRotate : MonoBehaviour
 	public GameObject bullet5;
 	public GameObject bullet6;
 	public Text text1;
-	private Animator animtor;
+	private Animator animator;
 	private Prebacaj prebacaj;
 	
 	// Use this for initialization
 	public virtual void Start () {
 		
 		prebacaj = GameObject.FindGameObjectWithTag("ok").GetComponent<Prebacaj>();	
-		animtor = gameObject.GetComponent<Animator>();
+		animator = gameObject.GetComponent<Animator>();
 	}
 	
 	// Update is called once per frame
@@ -30,12 +30,12 @@ public class SmithBureRotate : MonoBehaviour
 	/// </summary>
 	public virtual void RotateWhell (int broj )
 	{
-		animtor.SetInteger("PosCount",broj);
+		animator.SetInteger("PosCount",broj);
 	}
 	
 	public virtual void RotateWhellRulet (int broj1 )
 	{
-		animtor.SetInteger("rulet",broj1);
+		animator.SetInteger("rulet",broj1);
 	}
 
 }
